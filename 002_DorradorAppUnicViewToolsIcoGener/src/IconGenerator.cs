@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Drawing;
 using Dorrador.Lib.ImageTypeConverter;
+using ColorConverter = Dorrador.Lib.ImageTypeConverter.ColorConverter;
 using System.Windows.Forms;
 
 namespace Dorrador.App.UnicView.Tools.IcoGenerator
@@ -117,8 +118,14 @@ namespace Dorrador.App.UnicView.Tools.IcoGenerator
             try
             {
                 cloneBitmap = sourceBitmap.Clone(new Rectangle(0, 0, sourceBitmap.Width, sourceBitmap.Height), System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-                // The second copy gives a bitmap that does not share the source's pixel data.
-                cloneBitmap = new Bitmap(cloneBitmap);
+                // Drawing into a new 24bpp bitmap gives one that does not share the source's pixel
+                // data (new Bitmap(cloneBitmap) would be 32bpp).
+                var copy = new Bitmap(cloneBitmap.Width, cloneBitmap.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                using (var graphics = Graphics.FromImage(copy))
+                {
+                    graphics.DrawImage(cloneBitmap, new Rectangle(0, 0, copy.Width, copy.Height));
+                }
+                cloneBitmap = copy;
             }
             catch (System.Exception)
             {
@@ -141,7 +148,7 @@ namespace Dorrador.App.UnicView.Tools.IcoGenerator
                 bw.Write(icon.Height);
                 // Stored as a word address, the inverse of the doubling in OpenFile.
                 bw.Write((icon.ImageAddress / 2).ReverseBytes());
-                bw.Write(icon.AlphaColor);
+                bw.Write(icon.AlphaColor.ReverseBytes());
 
                 bw.BaseStream.Seek(icon.ImageAddress, SeekOrigin.Begin);
                 for (int i = 0; i < icon.Height; i++)

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Dorrador.Lib.ImageTypeConverter;
+using ColorConverter = Dorrador.Lib.ImageTypeConverter.ColorConverter;
 
 namespace Dorrador.App.UnicView.Tools.IcoGenerator
 {

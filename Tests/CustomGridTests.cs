@@ -14,12 +14,15 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void Enter_CommitsTheEditAndStaysOnTheRow()
+        // CellSelect leaves only the edited cell selected.
+        [Theory]
+        [InlineData(DataGridViewSelectionMode.FullRowSelect)]
+        [InlineData(DataGridViewSelectionMode.CellSelect)]
+        public void Enter_CommitsTheEditAndStaysOnTheRow(DataGridViewSelectionMode mode)
         {
             using (var form = new Form())
             {
-                var grid = new EnterGrid { SelectionMode = DataGridViewSelectionMode.FullRowSelect };
+                var grid = new EnterGrid { SelectionMode = mode };
                 form.Controls.Add(grid);
                 grid.Columns.Add("id", "Icon number");
                 grid.Columns.Add("file", "File");

@@ -64,6 +64,7 @@ namespace Dorrador.App.UnicView.Tools.IcoGenerator
                 }
                 catch (Exception)
                 {
+                    br.Close();
                     throw new Exception();
                 }
             }
@@ -125,6 +126,7 @@ namespace Dorrador.App.UnicView.Tools.IcoGenerator
                 {
                     graphics.DrawImage(cloneBitmap, new Rectangle(0, 0, copy.Width, copy.Height));
                 }
+                cloneBitmap.Dispose();
                 cloneBitmap = copy;
             }
             catch (System.Exception)

@@ -9,7 +9,10 @@ namespace Dorrador.App.UnicView.RD.UnicViewRD.Forms
             if (keyData == Keys.Return)
             {
                 this.EndEdit();
-                SelectedCells[1].Selected = false;
+                if (SelectedCells.Count > 1)
+                {
+                    SelectedCells[1].Selected = false;
+                }
                 // Returning true marks Enter as handled, so the base grid never moves to the next
                 // row.
                 return true;

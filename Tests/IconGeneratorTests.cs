@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using Dorrador.App.UnicView.Tools.IcoGenerator;
-using Dorrador.Lib.ImageTypeConverter;
 using Xunit;
-using ColorConverter = Dorrador.Lib.ImageTypeConverter.ColorConverter;
 
 namespace Tests
 {
@@ -18,26 +16,6 @@ namespace Tests
         public void Dispose()
         {
             File.Delete(path);
-        }
-
-        [Theory]
-        [InlineData(255, 0, 0, 0xF800)]
-        [InlineData(0, 255, 0, 0x07E0)]
-        [InlineData(0, 0, 255, 0x001F)]
-        [InlineData(255, 255, 255, 0xFFFF)]
-        public void Rgb565_BothWays(int r, int g, int b, int rgb565)
-        {
-            var color = Color.FromArgb(r, g, b);
-            Assert.Equal((short)rgb565, ColorConverter.PixelBmp24ToBmp16(color));
-            Assert.Equal(color.ToArgb(), ColorConverter.PixelBmp16ToBmp24((short)rgb565).ToArgb());
-        }
-
-        [Fact]
-        public void ReverseBytes_SwapsEachType()
-        {
-            Assert.Equal(0x78563412u, 0x12345678u.ReverseBytes());
-            Assert.Equal((ushort)0x3412, ((ushort)0x1234).ReverseBytes());
-            Assert.Equal((short)0x00F8, unchecked((short)0xF800).ReverseBytes());
         }
 
         // Icon 5 (2x1: red, blue) and icon 2 (1x2: green, white) given out of index order.

@@ -43,7 +43,7 @@ namespace Dorrador.App.UnicView.Tools.FontGenerator
     public static Size GetClosestSize(Size size)
     {
       // Stays (-1, -1) when no listed size covers both dimensions.
-      Size closSize = new Size(-1, -1);
+      Size closestSize = new Size(-1, -1);
       int minDist = 1000;
       foreach (var rdSize in RdSizes)
       {
@@ -53,11 +53,11 @@ namespace Dorrador.App.UnicView.Tools.FontGenerator
         if (dist >= 0 && dist <= minDist)
         {
           minDist = dist;
-          closSize = rdSize;
+          closestSize = rdSize;
         }
       }
 
-      return closSize;
+      return closestSize;
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ using Dorrador.App.UnicView.Tools.IcoGenerator;
 namespace Example
 {
     /// <summary>
-    /// Runs each job of the three parts from the command line.
+    /// Runs what each of the three parts offers from the command line.
     /// </summary>
     public static class Program
     {
